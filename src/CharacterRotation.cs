@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class CharacterRotation : MonoBehaviour {
+
+    public Transform target;
+    public float speed =2;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
+        {
+            Vector2 touchDeltaPosition = Input.GetTouch(0).deltaPosition;
+
+            transform.Rotate(new Vector3(0, -1 * touchDeltaPosition.x * speed * 0.8F * Time.deltaTime, 0));
+        }
+        else
+        {
+            transform.Rotate(new Vector3(0, -1 * speed * 0.1F * Time.deltaTime, 0));
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PopUp : MonoBehaviour {
+
+    public Text title_txt;
+    public Text msg_txt;
+    public Text btn_txt;
+
+    public void InitPopUp(string title, string msg, string btnText, string backBtnAction)
+    {
+        this.title_txt.text = title.ToString();
+        this.msg_txt.text = msg.ToString();
+        this.btn_txt.text = btnText.ToString();
+      
+    }
+
+    public void BackBtn()
+    {
+        Destroy(this.gameObject);
+    }
+
+
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Store : MonoBehaviour {
+    public TweenPosition tweenPos;
+    public Text[] goldPrices;
+    public int[] PriceVales = new int[] { 3, 5, 7 };
+
+    void Start () {
+        tweenPos.enabled=true;
+        tweenPos.ResetToBeginning();
+        tweenPos.PlayForward();
+        SetServerValues();
+    }
+
+    void SetServerValues()
+    {
+        print("server values");
+        //Set Gold Values
+        if (IntegrationManager.Instance.getLocalizePrice("cp_1")!= string.Empty)
+        {
+            goldPrices[0].text = IntegrationManager.Instance.getLocalizePrice("cp_1");
+        }
+
+        if (IntegrationManager.Instance.getLocalizePrice("cp_2") != string.Empty)
+        {
+            goldPrices[1].text = IntegrationManager.Instance.getLocalizePrice("cp_2");
+        }
+
+        if (IntegrationManager.Instance.getLocalizePrice("cp_3") != string.Empty)
+        {
+            goldPrices[2].text = IntegrationManager.Instance.getLocalizePrice("cp_3");
+        }
+
+        else
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                goldPrices[i].text = PriceVales[i] + ".99$";
+            }
+        }
+    }
+
+    public void BackBtnClicked()
+    {
+        if (SceneManager.GetActiveScene().name == "MainMenu")
+        {
+            Destroy(gameObject);
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    public void Back_BtnClicked()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void CurrencyPack(string val)
+    {
+        IntegrationManager.Instance.Purchase_Consumable(val);
+    }
+}
