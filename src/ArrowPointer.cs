@@ -11,6 +11,7 @@ public class ArrowPointer : MonoBehaviour {
     void Start () {
         levelManager = FindObjectOfType<LevelManager>();
         arrowPointer = GameObject.FindGameObjectWithTag("Arrow").gameObject;
+        ArrowtargetList = new List<GameObject>(GameObject.FindGameObjectsWithTag("GreenPointer"));
 	}
 	
 	// Update is called once per frame
