@@ -242,6 +242,17 @@ public class MenuTests : GameTest
         Assert.Null(Engine.Find("GaragePopUp"));
         Assert.True(Active("CarsPanel"));
         Assert.Equal(1, Time.timeScale);
+        Menu();
+        Engine.Find("GaragePopUp").SetActive(true);
+        Engine.Frame();
+        popUp = Find<GenericPopUp>("GaragePopUp");
+        popUp.backBtn.SetActive(true);
+        popUp.ButtonCLicked();
+        Assert.True(Active("GaragePopUp"));
+        Time.timeScale = 0;
+        popUp.BackButtonCLicked();
+        Assert.Null(Engine.Find("GaragePopUp"));
+        Assert.Equal(1, Time.timeScale);
         Find<UIController>("UIController").FreeCashBtnClicked();
         PopUp freeGold = Find<PopUp>("FreeGold(Clone)");
         freeGold.InitPopUp("Free Gold", "Watch a video", "Watch", "");
