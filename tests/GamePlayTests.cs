@@ -68,22 +68,21 @@ public class GamePlayTests : GameTest
     {
         Play(1, 1);
         GameObject parking = Engine.Find("Parking");
-        string[] wheels = { "Wheel_FL", "Wheel_FR", "Wheel_BL", "Wheel_BR" };
         for (int i = 0; i < 3; i++)
         {
-            Engine.Enter(Engine.Find(wheels[i]), parking);
+            Engine.Enter(Engine.Find(Wheels[i]), parking);
         }
         Engine.Wait(0.5f);
         Assert.Equal(0, Find<Image>("TimerImg").fillAmount);
-        Engine.Enter(Engine.Find(wheels[3]), parking);
+        Engine.Enter(Engine.Find(Wheels[3]), parking);
         Engine.Wait(0.5f);
-        Engine.Exit(Engine.Find(wheels[0]), parking);
+        Engine.Exit(Engine.Find(Wheels[0]), parking);
         Assert.Contains("[audio] one shot wrongParking", output.ToString());
         Assert.True(Find<Image>("TimerImg").fillAmount > 0);
         Assert.True(Active("Timer"));
         for (int i = 1; i < 4; i++)
         {
-            Engine.Exit(Engine.Find(wheels[i]), parking);
+            Engine.Exit(Engine.Find(Wheels[i]), parking);
         }
         Assert.Equal(0, Find<Image>("TimerImg").fillAmount);
         Assert.False(Active("Timer"));

@@ -7,6 +7,7 @@ using Xunit;
 // Each test starts from the Splash scene with empty PlayerPrefs, time running and the game's statics at their start.
 public abstract class GameTest
 {
+    protected static readonly string[] Wheels = { "Wheel_FL", "Wheel_FR", "Wheel_BL", "Wheel_BR" };
     protected readonly StringWriter output = new StringWriter();
 
     protected GameTest()
@@ -50,7 +51,7 @@ public abstract class GameTest
 
     protected static void Park()
     {
-        foreach (string wheel in new[] { "Wheel_FL", "Wheel_FR", "Wheel_BL", "Wheel_BR" })
+        foreach (string wheel in Wheels)
         {
             Engine.Enter(Engine.Find(wheel), Engine.Find("Parking"));
         }
