@@ -184,7 +184,7 @@ public static class Scenes
         lucky.ref_congratsPanel = Obj("Congrats", lucky.gameObject, false);
         lucky.ref_bonusMsg = Label("BonusMsg", lucky.ref_congratsPanel);
         lucky.ref_inventory = Add<Image>("Inventory", lucky.ref_congratsPanel);
-        lucky.ref_inventorySprites = Sprites("Gold100", "Gold150", "Gold200", "GoldChest");
+        lucky.ref_inventorySprites = Sprites("Gold100", "Gold150", "Gold200");
     }
 
     static void GamePlay()

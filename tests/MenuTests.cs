@@ -191,6 +191,12 @@ public class MenuTests : GameTest
         int gold = Constants.GetTotalCash();
         Assert.Contains(gold, new[] { 100, 150, 200 });
         Assert.Equal("You have been awarded with " + gold + " Gold", Find<Text>("BonusMsg").text);
+        for (int i = 0; i < 60 && Find<Image>("Inventory").sprite.name != "Gold200"; i++)
+        {
+            lucky.showRewardPOP();
+        }
+        Assert.Equal("Gold200", Find<Image>("Inventory").sprite.name);
+        Assert.Equal("You have been awarded with 200 Gold", Find<Text>("BonusMsg").text);
         lucky.disableCongratsPanel();
         Assert.Equal(1, PlayerPrefs.GetInt("luckyLevelStatus1"));
         Assert.Equal("On Level: 7", Find<Text>("BonusText").text);
