@@ -10,7 +10,7 @@ public class ArrowPointer : MonoBehaviour {
     // Use this for initialization
     void Start () {
         levelManager = FindObjectOfType<LevelManager>();
-        arrowPointer = GameObject.FindGameObjectWithTag("Arrow").gameObject;
+        arrowPointer = GameObject.FindGameObjectWithTag("Arrow");
         ArrowtargetList = new List<GameObject>(GameObject.FindGameObjectsWithTag("GreenPointer"));
 	}
 	

@@ -100,7 +100,7 @@ public class GameStatePanel : MonoBehaviour {
         luckyNo = Random.Range(1, ref_inventorySprites.Length + 1);
         Debug.Log("HELLO " +luckyNo);
 
-        ref_inventory.GetComponent<Image>().sprite = ref_inventorySprites[luckyNo - 1];
+        ref_inventory.sprite = ref_inventorySprites[luckyNo - 1];
         if (luckyNo == 1)
         {
             ref_bonusMsg.text = "You have been awarded with 100 Gold";

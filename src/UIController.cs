@@ -189,7 +189,7 @@ public class UIController : MonoBehaviour {
     void PopUpShow(GameObject freeCash)
     {
         PopUpObj = Instantiate(freeCash);
-        PopUpObj.gameObject.transform.SetParent(gameObject.transform, false);
+        PopUpObj.transform.SetParent(transform, false);
     }
    
     /*To Activate the Tween Position & Tween Scale Animation*/
