@@ -9,9 +9,9 @@ public class PopUp : MonoBehaviour {
 
     public void InitPopUp(string title, string msg, string btnText, string backBtnAction)
     {
-        this.title_txt.text = title.ToString();
-        this.msg_txt.text = msg.ToString();
-        this.btn_txt.text = btnText.ToString();
+        this.title_txt.text = title;
+        this.msg_txt.text = msg;
+        this.btn_txt.text = btnText;
       
     }
 
