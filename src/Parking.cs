@@ -164,7 +164,7 @@ public class Parking : MonoBehaviour
         }
     }
 
-    void SOundDelay()
+    void SoundDelay()
     {
     }
 }

@@ -186,9 +186,9 @@ public class UIController : MonoBehaviour {
         
     }
 
-    void PopUpShow(GameObject freeCash)
+    void PopUpShow(GameObject popUp)
     {
-        PopUpObj = Instantiate(freeCash);
+        PopUpObj = Instantiate(popUp);
         PopUpObj.transform.SetParent(transform, false);
     }
    
