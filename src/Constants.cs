@@ -34,8 +34,7 @@ public static class Constants
 
     public static int GetTotalCash()
     {
-        int score = PlayerPrefs.GetInt("TotalCash", 0);
-        return score;
+        return PlayerPrefs.GetInt("TotalCash", 0);
     }
 
     //This function adds to the total cash
@@ -60,8 +59,7 @@ public static class Constants
 
     public static int GetTotalScore()
     {
-        int score = PlayerPrefs.GetInt("TotalScore", 0);
-        return score;
+        return PlayerPrefs.GetInt("TotalScore", 0);
     }
 
     //This function adds to the total score
@@ -75,8 +73,7 @@ public static class Constants
 
     public static string GetVehicleControl()
     {
-        string key = PlayerPrefs.GetString("VehicleControl", "tilt");
-        return key;
+        return PlayerPrefs.GetString("VehicleControl", "tilt");
     }
     public static void SetVehicleControl(string newVal)
     {

@@ -27,7 +27,7 @@ public class Level : MonoBehaviour {
 
         if (time > 0)
         {
-            TimeText.text = "" + (Mathf.Round(time));
+            TimeText.text = "" + Mathf.Round(time);
             time -= Time.deltaTime;
         }
 

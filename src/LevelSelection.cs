@@ -63,15 +63,14 @@ public class LevelSelection : MonoBehaviour
     }
     public static int GetTotalUnlockLevels()
     {
-        int get_val = PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
-        return get_val;
+        return PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
     }
     public static void SetTotalUnlockLevels()
     {
 
         if (UIController.SelectedLevel < 10)
         {
-            if (UIController.SelectedLevel == (GetTotalUnlockLevels()))
+            if (UIController.SelectedLevel == GetTotalUnlockLevels())
             {
                 int get_val = GetTotalUnlockLevels();
                 get_val++;
@@ -86,8 +85,7 @@ public class LevelSelection : MonoBehaviour
 
     public static int GetTotalStarsInEachLevel(int levelno)
     {
-        int get_val = PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
-        return get_val;
+        return PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
 
     }
 
@@ -146,8 +144,7 @@ public class LevelSelection : MonoBehaviour
             }
 
             //Sets The Number Of Stars Collecion In Each Level.
-            count = i + 1;
-            count = GetTotalStarsInEachLevel(count);
+            count = GetTotalStarsInEachLevel(i + 1);
             for (int j = 0; j < count; j++)
             {
                 levelwiseStars[i].totalStar[j].SetActive(true);
@@ -211,14 +208,14 @@ public class LevelSelection : MonoBehaviour
 
         if (UIController.SelectedMissionMode == 1)
         {
-            NoOfTask = EasyModeNoOfTask[(val - 1)];
+            NoOfTask = EasyModeNoOfTask[val - 1];
         }
         else if (UIController.SelectedMissionMode == 2)
         {
-            NoOfTask = MediumModeNoOfTask[(val - 1)];
+            NoOfTask = MediumModeNoOfTask[val - 1];
         }else if (UIController.SelectedMissionMode == 3)
         {
-            NoOfTask = HardModeNoOfTask[(val - 1)];
+            NoOfTask = HardModeNoOfTask[val - 1];
         }
 
 
