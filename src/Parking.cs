@@ -58,7 +58,7 @@ public class Parking : MonoBehaviour
         if (!AllWheelsOnParkingPlane && Wheel_FL == true && Wheel_FR == true && Wheel_BL == true && Wheel_BR == true)
         {
             rend.material = mat[2];
-            timerImg.gameObject.transform.parent.gameObject.SetActive(true);
+            timerImg.transform.parent.gameObject.SetActive(true);
             timerImg.enabled = true;
             timerImg.fillAmount = timerImg.fillAmount + 0.003f;
             if (timerImg.fillAmount == 1)
@@ -119,7 +119,7 @@ public class Parking : MonoBehaviour
 
             rend.material = mat[0];
             timerImg.fillAmount = 0;
-            timerImg.gameObject.transform.parent.gameObject.SetActive(false);
+            timerImg.transform.parent.gameObject.SetActive(false);
             timerImg.enabled = false;
             timerImg.fillAmount = 0;
             timerImg.color = Color.blue;
